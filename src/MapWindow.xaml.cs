@@ -226,12 +226,25 @@ namespace ZALTELIO.Player
         {
         }
 
+        /// <summary>
+        /// Hides the tracks drawn before and draws this one, centred.
+        /// </summary>
         public void SetMapData(VideoData videoData)
         {
+            if (videoData == null)
+            {
+                return;
+            }
+            setHideAllPath();
+            DrawMapPath(new PathListData() { Id = Guid.NewGuid().ToString(), ColorHex = "#FF0000", VideoData = videoData });
+            SetMapCenter(videoData);
+            SetMapZoom(15);
         }
 
         private void webBrowser1_LoadCompleted(object sender, NavigationEventArgs e)
         {
+            GetMainWindowVideoMetaData();
+            SetMapData(VideoMetaData);
         }
 
         private void Window_Closing(object sender, CancelEventArgs e)
