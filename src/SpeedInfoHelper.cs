@@ -22,12 +22,12 @@ namespace ZALTELIO.Player
         /// </summary>
         public static void SetSpeedInfo(PlayerModel model, VideoData videoData, decimal conversion)
         {
-            List<GPRMC> moving = videoData.GPRMCs.Where(item => item.Speed.HasValue).ToList();
-            model.MaxSpeed = moving.Count == 0 ? 0 : Math.Round(moving.Max(item => item.Speed.Value) * conversion);
-            model.AverageSpeed = moving.Count == 0 ? 0 : Math.Round(moving.Average(item => item.Speed.Value) * conversion);
+            List<GPRMC> withSpeed = videoData.GPRMCs.Where(item => item.Speed.HasValue).ToList();
+            model.MaxSpeed = withSpeed.Count == 0 ? 0 : Math.Round(withSpeed.Max(item => item.Speed.Value) * conversion);
+            model.AverageSpeed = withSpeed.Count == 0 ? 0 : Math.Round(withSpeed.Average(item => item.Speed.Value) * conversion);
             model.TotalDistance = Math.Round(GetDistanceKm(videoData) * conversion, 1);
-            model.ZeroTo100Time = GetZeroTo100Time(moving);
-            MaxTime maxTime = GetZeroToMaxSpeed(moving);
+            model.ZeroTo100Time = GetZeroTo100Time(withSpeed);
+            MaxTime maxTime = GetZeroToMaxSpeed(withSpeed);
             model.ZeroToMaxSpeed = Math.Round(maxTime.Speed * conversion);
             model.ZeroToMaxSpeedTime = maxTime.Time;
         }
@@ -70,11 +70,11 @@ namespace ZALTELIO.Player
         /// <summary>
         /// The shortest time from a stop to the first later sentence at 100 km/h or more.
         /// </summary>
-        static TimeSpan GetZeroTo100Time(List<GPRMC> moving)
+        static TimeSpan GetZeroTo100Time(List<GPRMC> withSpeed)
         {
             TimeSpan best = NotFound;
             DateTime? lastStop = null;
-            foreach (GPRMC item in moving)
+            foreach (GPRMC item in withSpeed)
             {
                 if (item.Speed == 0)
                 {
@@ -95,11 +95,11 @@ namespace ZALTELIO.Player
         /// <summary>
         /// The highest speed, and the time from the last stop before its first sentence to it.
         /// </summary>
-        static MaxTime GetZeroToMaxSpeed(List<GPRMC> moving)
+        static MaxTime GetZeroToMaxSpeed(List<GPRMC> withSpeed)
         {
             var maxTime = new MaxTime() { Speed = 0, Time = NotFound };
             DateTime? lastStop = null;
-            foreach (GPRMC item in moving)
+            foreach (GPRMC item in withSpeed)
             {
                 if (item.Speed == 0)
                 {
