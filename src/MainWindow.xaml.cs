@@ -134,7 +134,6 @@ namespace ZALTELIO.Player
         {
             shownGPRMC = gprmc;
             model.NowSpeed = Math.Round(gprmc.Speed.GetValueOrDefault() * conversion);
-            // Setting Latitude refreshes the dial, so it comes after NowSpeed.
             if (gprmc.Latitude.HasValue)
             {
                 model.Latitude = gprmc.Latitude.Value;
@@ -225,7 +224,15 @@ namespace ZALTELIO.Player
             }
             else
             {
-                record.DoJob((int)Top, (int)Left, (int)ActualWidth, (int)ActualHeight);
+                try
+                {
+                    record.DoJob((int)Top, (int)Left, (int)ActualWidth, (int)ActualHeight);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(this, ex.Message);
+                    return;
+                }
             }
             isRecording = !isRecording;
             RecordButton.Tag = isRecording ? "Run" : null;

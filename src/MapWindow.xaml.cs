@@ -175,7 +175,6 @@ namespace ZALTELIO.Player
         {
             Uri gosite = new Uri(mapLocation);
             webBrowser1.Navigate(gosite);
-            SetSilent(webBrowser1, true);
             // Pins the window one pixel from the top of the screen, replacing the Top copied from
             // the main window in the constructor.
             Top = 1d;
@@ -243,6 +242,8 @@ namespace ZALTELIO.Player
 
         private void webBrowser1_LoadCompleted(object sender, NavigationEventArgs e)
         {
+            // The document only exists once the page has loaded.
+            SetSilent(webBrowser1, true);
             GetMainWindowVideoMetaData();
             SetMapData(VideoMetaData);
         }

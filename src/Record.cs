@@ -25,8 +25,7 @@ namespace ZALTELIO.Player
         private string snapShotFoler = System.Environment.GetEnvironmentVariable("userprofile") + "\\ZALTELIO Player\\Snapshot\\";
 
         /// <summary>
-        /// Takes top before left. Any failure is swallowed, so a failed start produces no file and
-        /// no error.
+        /// Takes top before left. A failure to start is thrown on to the caller.
         /// </summary>
         public void DoJob(int top, int left, int width, int height)
         {
@@ -73,6 +72,7 @@ namespace ZALTELIO.Player
             }
             catch (Exception)
             {
+                throw;
             }
         }
 

@@ -57,10 +57,9 @@ namespace ZALTELIO.Player.ViewModel
             }
             set
             {
-                // Only the digit images are refreshed here. SpeedometerPath is raised from the
-                // Latitude setter, so the dial picks up a new speed only when Latitude is set.
                 this._NowSpeed = value;
                 this.OnPropertyChanged("NowSpeed");
+                this.OnPropertyChanged("SpeedometerPath");
                 this.OnPropertyChanged("NowSpeedImagePath0");
                 this.OnPropertyChanged("NowSpeedImagePath1");
                 this.OnPropertyChanged("NowSpeedImagePath2");

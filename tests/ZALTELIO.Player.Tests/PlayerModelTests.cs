@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Xunit;
 using ZALTELIO.Player.Extensions;
@@ -37,6 +38,18 @@ namespace ZALTELIO.Player.Tests
             var model = new PlayerModel() { NowSpeed = speed };
 
             Assert.Equal("images/Speedometer/Speed-" + image + ".png", model.SpeedometerPath);
+        }
+
+        [Fact]
+        public void NewSpeedRefreshesTheDial()
+        {
+            var model = new PlayerModel();
+            var raised = new List<string>();
+            model.PropertyChanged += (sender, e) => raised.Add(e.PropertyName);
+
+            model.NowSpeed = 130;
+
+            Assert.Contains("SpeedometerPath", raised);
         }
 
         [Fact]
