@@ -31,8 +31,7 @@ namespace ZALTELIO.Player.Extensions
             {
 
                 // VLC's time only changes in coarse steps. Between steps, each call adds 10 ms so
-                // the position keeps moving. VLC reports milliseconds, and one millisecond is
-                // 10000 ticks.
+                // the position keeps moving. VLC reports milliseconds.
                 if (control.Time != lastControlTime)
                 {
                     lastControlTime = control.Time;
@@ -42,12 +41,12 @@ namespace ZALTELIO.Player.Extensions
                 {
                     lastTimeValue += 10;
                 }
-                return new TimeSpan(lastTimeValue * 10000);
+                return new TimeSpan(lastTimeValue * TimeSpan.TicksPerMillisecond);
             }
             catch
             {
                 // Any failure reads as position zero.
-                return new TimeSpan(0);
+                return TimeSpan.Zero;
             }
         }
 
@@ -56,7 +55,7 @@ namespace ZALTELIO.Player.Extensions
             try
             {
                 // Converts ticks back to milliseconds. A failed seek is ignored.
-                control.Time = ts.Ticks / 10000;
+                control.Time = ts.Ticks / TimeSpan.TicksPerMillisecond;
             }
             catch
             {
@@ -67,7 +66,7 @@ namespace ZALTELIO.Player.Extensions
         public static TimeSpan Length(this VlcControl control)
         {
             // Unlike Time, this does not catch errors.
-            return new TimeSpan(control.Length * 10000);
+            return new TimeSpan(control.Length * TimeSpan.TicksPerMillisecond);
         }
 
         public static void Volume(this VlcControl control, int v)
