@@ -364,12 +364,12 @@ namespace ZALTELIO.Player.ViewModel
             {
                 // Rounded to one decimal place, so the last character is the tenths digit. For
                 // example, 123.46 becomes "123.5".
-                var aa = this._TotalDistance.ToString("0.0");
-                if (aa == string.Empty)
+                var text = this._TotalDistance.ToString("0.0");
+                if (text == string.Empty)
                 {
                     return string.Format("images/speed--number/speed-0.png");
                 }
-                return string.Format("images/speed--number/speed-{0}.png", aa.Last());
+                return string.Format("images/speed--number/speed-{0}.png", text.Last());
             }
         }
 
@@ -391,14 +391,14 @@ namespace ZALTELIO.Player.ViewModel
         {
             get
             {
-                int txt = (int)this._TotalDistance;
-                if (txt >= 100)
+                int wholeDistance = (int)this._TotalDistance;
+                if (wholeDistance >= 100)
                 {
-                    return string.Format("images/speed--number/speed-{0}.png", txt.ToString()[1]);
+                    return string.Format("images/speed--number/speed-{0}.png", wholeDistance.ToString()[1]);
                 }
-                else if (txt >= 10)
+                else if (wholeDistance >= 10)
                 {
-                    return string.Format("images/speed--number/speed-{0}.png", txt.ToString()[0]);
+                    return string.Format("images/speed--number/speed-{0}.png", wholeDistance.ToString()[0]);
                 }
                 return string.Format("images/speed--number/speed-{0}.png", "");
             }
