@@ -43,10 +43,10 @@ namespace ZALTELIO.Player
 
             // The message hook needs a window handle, and the HWND only exists once
             // SourceInitialized has fired.
-            SourceInitialized += Window1_SourceInitialized;
+            SourceInitialized += MapWindow_SourceInitialized;
         }
 
-        void Window1_SourceInitialized(object sender, EventArgs e)
+        void MapWindow_SourceInitialized(object sender, EventArgs e)
         {
             WindowInteropHelper windowHelper = new WindowInteropHelper(this);
             HwndSource source = HwndSource.FromHwnd(windowHelper.Handle);
@@ -57,7 +57,7 @@ namespace ZALTELIO.Player
         /// Marking SC_MOVE as handled stops the window from being moved by title-bar drag or the
         /// system menu. Other messages go on to default processing, because handled stays false.
         /// </summary>
-        private IntPtr WndProc(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam, ref bool handled)//window1事件处理
+        private IntPtr WndProc(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam, ref bool handled)//MapWindow事件处理
         {
             switch (msg)
             {
@@ -166,15 +166,13 @@ namespace ZALTELIO.Player
         /// </summary>
         private void GetMainWindowVideoMetaData()
         {
-            Window window = System.Windows.Application.Current.MainWindow;
-            VideoMetaData = (window as MainWindow).VideoMetaData;
+            VideoMetaData = (System.Windows.Application.Current.MainWindow as MainWindow).VideoMetaData;
         }
 
 
         private void Grid_Loaded(object sender, RoutedEventArgs e)
         {
-            Uri gosite = new Uri(mapLocation);
-            webBrowser1.Navigate(gosite);
+            webBrowser1.Navigate(new Uri(mapLocation));
             // Pins the window one pixel from the top of the screen, replacing the Top copied from
             // the main window in the constructor.
             Top = 1d;
