@@ -44,8 +44,7 @@ namespace ZALTELIO.Player
             // English and miles.
             CheckSettingfile("en-US", "mile");
             var setting = System.IO.File.ReadAllText(configPath);
-            SettingData data = (SettingData)Serializer.DeserializeObject<SettingData>(setting);
-            return data;
+            return (SettingData)Serializer.DeserializeObject<SettingData>(setting);
         }
 
         public static void SaveSetting(SettingData setting)

@@ -55,8 +55,6 @@ namespace ZALTELIO.Player
 
         public void ReadSetting()
         {
-            var language = Language.SelectedValue.ToString();
-            var speedUnit = SpeedUnit.SelectedValue.ToString();
             var setting = SettingHelper.GetSettingData();
             Language.SelectedValue = setting.Language;
             SpeedUnit.SelectedValue = setting.SpeedUnit;
